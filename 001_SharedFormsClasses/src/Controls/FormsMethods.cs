@@ -1,0 +1,85 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace SharedFormsClasses.Controls
+{
+  public static class FormsMethods
+  {
+    public static bool CheckDeviceEvent(System.Windows.Forms.Message m)
+    {
+      if ((((int)m.WParam == 0x8004) || ((int)m.WParam == 0x8000)))
+      {
+        // For these two WParam values LParam must point to at least eight readable bytes; the int
+        // at offset 4 is compared.
+        return ((int)Marshal.ReadInt32(m.LParam + 4) == 3 || (int)m.WParam == 0x100);
+      }
+
+      return false;
+    }
+
+    public static void SetGroupBoxControlEnability(Control.ControlCollection controls, bool userisGarraliaAdmin, bool formIsClosed = false)
+    {
+      foreach (Control cont in controls)
+      {
+        if (cont is Button)
+        {
+          SafeThread.SetVisibility(cont, userisGarraliaAdmin);
+        }
+        else if (cont is TextBox || cont is MaskedTextBox)
+        {
+          if (cont is TextBox)
+          {
+            // Fields already read-only stay read-only whatever the admin flag.
+            if (!((TextBox)cont).ReadOnly)
+            {
+              SafeThread.SetReadOnly(cont, !userisGarraliaAdmin);
+            }
+            SafeThread.SetBackColor(cont, userisGarraliaAdmin && !((TextBox)cont).ReadOnly ? System.Drawing.SystemColors.Window : System.Drawing.SystemColors.Control);
+          }
+          else if(cont is MaskedTextBox)
+          {
+            if (!((MaskedTextBox)cont).ReadOnly)
+            {
+              SafeThread.SetReadOnly(cont, !userisGarraliaAdmin);
+            }
+            SafeThread.SetBackColor(cont, userisGarraliaAdmin && !((MaskedTextBox)cont).ReadOnly ? System.Drawing.SystemColors.Window : System.Drawing.SystemColors.Control);
+          }
+        }
+        else if (cont is ComboBox || cont is CheckBox)
+        {
+          SafeThread.SetEnability(cont, userisGarraliaAdmin);
+        }
+      }
+    }
+
+    public static int GetSplitterDistance(int propertieSizeLog, int splitContainerSizeHeight)
+    {
+      int splitterDistance = propertieSizeLog;
+
+      // Zero means no stored size, so the default is two thirds of the height, divided first: 600
+      // gives 400, 100 gives 66.
+      if (propertieSizeLog == 0)
+      {
+        splitterDistance = splitContainerSizeHeight / 3 * 2;
+      }
+
+      return splitterDistance;
+    }
+    
+    public static bool CheckCalibrationDate(DateTime dateToCompare, params TextBox[] textBoxes)
+    {
+      // A due date equal to or later than now counts as valid, giving green text and true.
+      bool lowerDate = DateTime.Compare(dateToCompare, DateTime.Now) >= 0;
+
+      foreach (TextBox textBox in textBoxes)
+      {
+        // DateTime.MinValue shows as question marks and, being in the past, in red.
+        SafeThread.SetText(textBox, dateToCompare.ToString("yyyy-MM-dd") == "0001-01-01" ? "????-??-??" : dateToCompare.ToString("yyyy-MM-dd"));
+        SafeThread.SetForeColor(textBox, lowerDate ? System.Drawing.Color.Green : System.Drawing.Color.Red);
+      }
+
+      return lowerDate;
+    }
+  }
+}
