@@ -6,19 +6,8 @@ using SharedFormsClasses.Helpers;
 
 namespace SharedFormsClasses.Controls
 {
-	public static class FormsMethods
+	public static partial class FormsMethods
 	{
-		public static bool CheckDeviceEvent(Message m)
-		{
-			// True only when WParam is 0x8004 or 0x8000 and either the int read four bytes into
-			// LParam equals 3 or WParam is 256. Since WParam must already be 0x8000 or 0x8004, the
-			// 256 test never decides the result, and the LParam read always happens.
-			if ((m.WParam.ToInt32() == 0x8004 || m.WParam.ToInt32() == 0x8000) && (Marshal.ReadInt32(m.LParam, 4) == 3 || m.WParam.ToInt32() == 256))
-				return true;
-
-			return false;
-		}
-
 		public static void ShowMessageBox(string text, bool formIsClosed = false)
         {
             if (!formIsClosed)
@@ -102,26 +91,6 @@ namespace SharedFormsClasses.Controls
 					SafeThread.SetControlPropertyThreadSafe(c, PropertiesNames.ENABLED_PROPERTY_NAME, userisGarraliaAdmin, formIsClosed);
 				}
 			}
-		}
-
-		/// <summary>
-		/// Get the good value for SplitterDistance of a splitcontainer according to PropertieSizeLog
-		/// </summary>
-		/// <param name="propertieSizeLog">propertieSizeLog</param>
-		/// <param name="splitContainerSizeHeight">height of splitcontainer</param>
-		/// <returns>the good value for SplitterDistance to Config</returns>
-		public static int GetSplitterDistance(int propertieSizeLog, int splitContainerSizeHeight)
-		{
-			int retSplitterDistance = propertieSizeLog;
-
-			// Zero means no stored size, so the default puts the splitter at two thirds of the
-			// height. Integer division truncates first: 100 gives (100/3)*2 = 66.
-			if (propertieSizeLog == 0)
-			{
-				retSplitterDistance = (splitContainerSizeHeight / 3) * 2;
-			}
-
-			return retSplitterDistance;
 		}
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace SharedFormsClasses.Controls
 {
-  public static class FormsMethods
+  public static partial class FormsMethods
   {
     public static bool CheckDeviceEvent(System.Windows.Forms.Message m)
     {
@@ -16,41 +16,6 @@ namespace SharedFormsClasses.Controls
       }
 
       return false;
-    }
-
-    public static void SetGroupBoxControlEnability(Control.ControlCollection controls, bool userisGarraliaAdmin, bool formIsClosed = false)
-    {
-      foreach (Control cont in controls)
-      {
-        if (cont is Button)
-        {
-          SafeThread.SetVisibility(cont, userisGarraliaAdmin);
-        }
-        else if (cont is TextBox || cont is MaskedTextBox)
-        {
-          if (cont is TextBox)
-          {
-            // Fields already read-only stay read-only whatever the admin flag.
-            if (!((TextBox)cont).ReadOnly)
-            {
-              SafeThread.SetReadOnly(cont, !userisGarraliaAdmin);
-            }
-            SafeThread.SetBackColor(cont, userisGarraliaAdmin && !((TextBox)cont).ReadOnly ? System.Drawing.SystemColors.Window : System.Drawing.SystemColors.Control);
-          }
-          else if(cont is MaskedTextBox)
-          {
-            if (!((MaskedTextBox)cont).ReadOnly)
-            {
-              SafeThread.SetReadOnly(cont, !userisGarraliaAdmin);
-            }
-            SafeThread.SetBackColor(cont, userisGarraliaAdmin && !((MaskedTextBox)cont).ReadOnly ? System.Drawing.SystemColors.Window : System.Drawing.SystemColors.Control);
-          }
-        }
-        else if (cont is ComboBox || cont is CheckBox)
-        {
-          SafeThread.SetEnability(cont, userisGarraliaAdmin);
-        }
-      }
     }
 
     public static int GetSplitterDistance(int propertieSizeLog, int splitContainerSizeHeight)

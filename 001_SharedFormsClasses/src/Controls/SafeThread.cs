@@ -17,7 +17,7 @@ namespace SharedFormsClasses.Controls
     /// <summary>
     /// Process management with safe thread, avoiding communication errors.
     /// </summary>
-    public static class SafeThread
+    public static partial class SafeThread
     {
         #region [ Thread Management ]
 

@@ -6,7 +6,7 @@ namespace SharedFormsClasses.Helpers
 	/// Property names passed to the reflection setters in SafeThread. Each must match a public
 	/// property on the target control exactly, or the set fails silently.
 	/// </summary>
-	public static class PropertiesNames
+	public static partial class PropertiesNames
 	{
 		public const string ENABLED_PROPERTY_NAME = "Enabled";
 		public const string TEXT_PROPERTY_NAME = "Text";

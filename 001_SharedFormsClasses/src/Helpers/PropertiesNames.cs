@@ -4,7 +4,7 @@ namespace SharedFormsClasses.Helpers
     /// These strings are passed to reflection as property names and matched case-sensitively. Each
     /// must spell a public settable property of the controls it is used with exactly.
     /// </summary>
-    public static class PropertiesNames
+    public static partial class PropertiesNames
     {
         public const string ENABLED = "Enabled";
         public const string TEXT = "Text";
