@@ -15,17 +15,27 @@ namespace Tests
         public static T Run<T>(Func<T> create) where T : Form
         {
             T form = null;
+            Exception error = null;
             ManualResetEvent shown = new ManualResetEvent(false);
             Thread thread = new Thread(() =>
             {
-                form = create();
-                form.Shown += (s, e) => shown.Set();
-                Application.Run(form);
+                try
+                {
+                    form = create();
+                    form.Shown += (s, e) => shown.Set();
+                    Application.Run(form);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                    shown.Set();
+                }
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             Assert.True(shown.WaitOne(20000), "form not shown");
+            Assert.Null(error);
             return form;
         }
 

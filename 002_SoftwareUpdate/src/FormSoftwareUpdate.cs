@@ -55,6 +55,7 @@ namespace SoftwareUpdate
         {
             InitializeComponent();
             lblMandatory.Visible = false;
+            _updateImageFolder = General.GetSaveStorageFolder();
             _extranet = new ExtranetProxyClient(null, null);
         }
 
@@ -259,9 +260,9 @@ namespace SoftwareUpdate
 
                             if (Application.MessageLoop)
                             {
-                                // WinForms app
-                                Application.Exit();
+                                // WinForms app: pending messages first, as Mono drops the exit in a later DoEvents
                                 Application.DoEvents();
+                                Application.Exit();
                             }
                             else
                             {

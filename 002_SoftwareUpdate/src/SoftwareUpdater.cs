@@ -195,14 +195,14 @@ namespace SoftwareUpdate
                     if(_softwareUpdateRequired)              
                     {
                         // Logs the server version as the packed integer, not the dotted form.
-                        Log.Instance.LogMsg("A REQUIRED software update (version " + image.version + ") is available.", Log.Level.warn);
+                        Log.Instance.LogMsg("A REQUIRED software update (version " + image.version + ") is available.", Log.Level.WARN);
 
                         // Subscribers are notified before the update window is opened.
                         UpdateChecked(new UpdateEventArgs(UpdateCheck.RequiredUpdate, _isStartupCheck, _serverVersion, response));
                     }
                     else
                     {
-                        Log.Instance.LogMsg("An OPTIONAL software update (version " + image.version + ") is available.", Log.Level.warn);
+                        Log.Instance.LogMsg("An OPTIONAL software update (version " + image.version + ") is available.", Log.Level.WARN);
 
                         UpdateChecked(new UpdateEventArgs(UpdateCheck.OptionalUpdate, _isStartupCheck, _serverVersion, response));
                     }
