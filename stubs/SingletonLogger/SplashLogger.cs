@@ -20,10 +20,10 @@ namespace SingletonLogger.Logger
                 StartPosition = FormStartPosition.CenterScreen,
                 ClientSize = picture.Size + new Size(0, 24),
                 ShowInTaskbar = false,
-                Text = "Splash"
+                Text = "Splash",
+                BackgroundImage = picture
             };
             lastLine = new Label { Dock = DockStyle.Bottom, Height = 24, TextAlign = ContentAlignment.MiddleLeft };
-            form.Controls.Add(new PictureBox { Image = picture, Dock = DockStyle.Fill });
             form.Controls.Add(lastLine);
             form.Shown += (s, e) => shown.Set();
 

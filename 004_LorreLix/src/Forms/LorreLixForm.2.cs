@@ -27,6 +27,7 @@ using GARRALIAPortComDriverInstallation;
 using SharedFormsClasses.Controls;
 
 using SingletonLogger;
+using Logger = SingletonLogger.Logger;
 
 #endregion
 
@@ -699,7 +700,7 @@ namespace LorreLix.Forms
                         // The process ends here after a successful install, so the rest of this
                         // method does not run on that path.
                         Application.Restart();
-                        Environment.Exit(0);
+                        System.Environment.Exit(0);
                     }
                     else
                         throw new Exception("Installation failed");
@@ -760,7 +761,7 @@ namespace LorreLix.Forms
         private void buttonDisconnect_Click(object sender, EventArgs e)
         {
             DisconnectCONMONSense();
-            WriteOnLog("CONMONSense disconnected", Logger.TextBoxLogger.GetLogColor(LogLevel.DEBUG), true);
+            WriteOnLog("CONMONSense disconnected", Logger.TextBoxLogger.GetLogColor(LogLevel.Debug), true);
         }
 
 

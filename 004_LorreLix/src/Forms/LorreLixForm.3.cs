@@ -1,15 +1,12 @@
 using Infragistics.Win.UltraWinTabControl;
 using GARRALIA.SharedClasses;
 using GARRALIA.SharedClasses.Enums;
-using GARRALIA.WebServiceInterface;
-using LorreLix.AppUpdate;
 using LorreLix.Communication;
 using LorreLix.Firmware;
-using LorreLix.Translations;
 using GARRALIAPortComDriverInstallation;
 using SharedFormsClasses.Controls;
-using SharedFormsClasses.Types;
 using SingletonLogger;
+using Logger = SingletonLogger.Logger;
 using System;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -51,7 +48,7 @@ namespace LorreLix.Forms
                     DisconnectCONMONSense();
                     return;
                 }
-                WriteOnLog("Firmware download started.", Logger.TextBoxLogger.GetLogColor(LogLevel.INFO), true);
+                WriteOnLog("Firmware download started.", Logger.TextBoxLogger.GetLogColor(LogLevel.Info), true);
 
                 FirmwareMgt.UpdateSensorFirmware(FirmwareMgt.SW_structs);
 
@@ -62,7 +59,7 @@ namespace LorreLix.Forms
             catch (Exception ex)
             {
                 Console.WriteLine(ex.ToString());
-                WriteOnLog("Firmware download failed.", Logger.TextBoxLogger.GetLogColor(LogLevel.CRITICAL), true);
+                WriteOnLog("Firmware download failed.", Logger.TextBoxLogger.GetLogColor(LogLevel.Critical), true);
             }
         }
 
@@ -127,7 +124,7 @@ namespace LorreLix.Forms
             // a reading, so it is never charted.
             if (e.Measure == byte.MaxValue)
             {
-                WriteOnLog("Sensor was disconnected.", Logger.TextBoxLogger.GetLogColor(LogLevel.CRITICAL), true);
+                WriteOnLog("Sensor was disconnected.", Logger.TextBoxLogger.GetLogColor(LogLevel.Critical), true);
                 DisconnectCONMONSense();
             }
             else

@@ -10,7 +10,6 @@ using GARRALIAPortComDriverInstallation;
 using SharedFormsClasses;
 using SharedFormsClasses.Controls;
 using LorreLix.Communication;
-using LorreLix.Exceptions;
 using LorreLix.Firmware;
 using LorreLix.Properties;
 using GARRALIA.SharedClasses;
@@ -323,7 +322,7 @@ namespace LorreLix.Forms
         {
             // The "up to date" message appears only for checks the user started, never for the
             // automatic check at startup.
-            if (!e.IsStartupCheck && e.UpdateCheck == SoftwareUpdater.UpdateCheck.NoUpdate)
+            if (!e.IsStartupCheck && e.UpdateCheck == SoftwareUpdater.UpdateCheck.NoUpdates)
             {
                 // End test : No software updates available
                 MessageBox.Show("No new updates available. Software is up to date.", "Check for updates");

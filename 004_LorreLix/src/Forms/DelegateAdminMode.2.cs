@@ -1,7 +1,0 @@
-namespace LorreLix.Forms
-{
-    /// <summary>
-    ///     Provides delegate for Admin Mode
-    /// </summary>
-    public delegate void DelegateAdminMode();
-}
