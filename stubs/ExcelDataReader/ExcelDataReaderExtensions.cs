@@ -17,7 +17,8 @@ namespace ExcelDataReader
                     while (table.Columns.Count < reader.FieldCount)
                         table.Columns.Add("Column" + table.Columns.Count, typeof(object));
                     object[] values = new object[reader.FieldCount];
-                    reader.GetValues(values);
+                    for (int i = 0; i < values.Length; i++)
+                        values[i] = reader.GetValue(i);
                     table.Rows.Add(values);
                 }
             }
