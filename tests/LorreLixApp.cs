@@ -1,7 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using LorreLix.Forms;
@@ -35,9 +35,12 @@ namespace Tests
             return UiThread.Run(() => new LorreLixForm());
         }
 
-        public static T Find<T>(Form form, string name) where T : Control
+        /// <summary>
+        /// The form's control or menu item of that name, also on a tab that is hidden.
+        /// </summary>
+        public static T Find<T>(Form form, string name) where T : class
         {
-            return (T)form.Controls.Find(name, true).Single();
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
 
         /// <summary>
@@ -47,21 +50,14 @@ namespace Tests
         {
             form.BeginInvoke(new MethodInvoker(() =>
             {
-                Control[] controls = form.Controls.Find(name, true);
-                if (controls.Length > 0)
-                    ((Button)controls[0]).PerformClick();
-                else
+                if (Find<object>(form, name) is ToolStripMenuItem item)
                 {
-                    ToolStripItem item = MenuItems(form.MainMenuStrip.Items).Single(i => i.Name == name);
                     (item.OwnerItem as ToolStripDropDownItem)?.ShowDropDown();
                     item.PerformClick();
                 }
+                else
+                    Find<Button>(form, name).PerformClick();
             }));
-        }
-
-        private static IEnumerable<ToolStripItem> MenuItems(ToolStripItemCollection items)
-        {
-            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? MenuItems(d.DropDownItems) : Enumerable.Empty<ToolStripItem>()));
         }
 
         public static T WaitForForm<T>(int milliseconds = 20000) where T : Form

@@ -19,8 +19,7 @@ namespace Tests
 
         private static void ClickInstall(Form form)
         {
-            Button install = (Button)form.Controls.Find("btnInstall", true)[0];
-            form.BeginInvoke(new MethodInvoker(install.PerformClick));
+            LorreLixApp.Click(form, "btnInstall");
         }
 
         private static Form OpenUpdateWindow()

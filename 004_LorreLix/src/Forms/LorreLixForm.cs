@@ -368,9 +368,11 @@ namespace LorreLix.Forms
             FuncTest.StopMeasure();
 
             // The port list is rebuilt on every detection because ports can appear or disappear
-            // while the tool runs.
+            // while the tool runs. Rebuilding it changes the selection, so the user's is kept.
+            string selectedPort = m_selectedPortCom;
             cbPorts.DataSource = SerialPort.GetPortNames().Distinct().OrderBy(x => x).ToList();
             cbPorts.Text = Settings.Default.Input_PortCom;
+            m_selectedPortCom = selectedPort;
 
             if (portComDriver)
             {
