@@ -67,8 +67,12 @@ namespace Tests
         {
             using (MessageBoxes boxes = new MessageBoxes())
             {
+                // The selected port is probed first, before the saved one and the others.
+                using (SimulatedSensor saved = new SimulatedSensor("RSV"))
                 using (SimulatedSensor sensor = new SimulatedSensor("RSC00x"))
                 {
+                    object settings = typeof(LorreLixForm).Assembly.GetType("LorreLix.Properties.Settings").GetProperty("Default").GetValue(null);
+                    settings.GetType().GetProperty("Input_PortCom").SetValue(settings, saved.Port);
                     LorreLixForm form = Detected(sensor);
                     Assert.Equal("1F3C5A770123456789ABCDEF10325476", Text(form, "SerialIdValLbl"));
                     Assert.Equal("9", Text(form, "FirmwareValLbl"));
@@ -95,6 +99,7 @@ namespace Tests
                     Assert.True(boxes.WaitFor("The sensor on port " + corrupted.Port + " has a corrupted firmware.", 60000));
                     Assert.True(WaitForLog(form, "A corrupted CONMONSense was found on port " + corrupted.Port));
                     Assert.Equal(new[] { "Home" }, Tabs(form));
+                    Assert.True(SpinWait.SpinUntil(() => LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDetect").Enabled), 10000));
                     UiThread.Close(form);
                 }
 
@@ -161,6 +166,8 @@ namespace Tests
                     UltraTabControl tables = LorreLixApp.Find<UltraTabControl>(form, "ultraTabControlSensi");
                     Assert.Equal(family.Loop, LorreLixApp.OnUi(form, () => tables.TabPages.Count == 2));
                     Assert.Equal(family.Dynamic, Text(form, "tabLblSensi24"));
+                    // RSIE sensors are dynamic only: their mode is shown, not chosen.
+                    Assert.Equal(family.Kind == "RSIE", LorreLixApp.OnUi(form, () => LorreLixApp.Find<Label>(form, "ModeValueLbl").Visible));
                     Assert.Equal("Dynamic mode", LorreLixApp.OnUi(form, () => tables.Tabs[0].Text));
 
                     Select(form, "cbMode", "Static");
@@ -202,6 +209,8 @@ namespace Tests
                 Assert.Equal(new[] { "Parameters", "Upgrade", "Functional test" }, Tabs(form));
                 Assert.Equal("Do you want to upgrade version 10 to version 12 ?", Text(form, "UpdateLabel"));
                 Assert.Contains("Faster start-up of the measurement.", Text(form, "PatchNotesTB"));
+                // An RSC10x's parameters are read only.
+                Assert.False(LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonWriteParameters").Visible));
 
                 ProgressBar progress = LorreLixApp.Find<ProgressBar>(form, "downloadPB");
                 SelectTab(form, "Upgrade");
