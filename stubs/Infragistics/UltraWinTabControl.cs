@@ -31,8 +31,6 @@ namespace Infragistics.Win.UltraWinTabControl
             set { tabPage = value; tabPage.Tab = this; }
         }
 
-        public string Key { get; set; }
-
         public string Text
         {
             get { return tabPage.Text; }

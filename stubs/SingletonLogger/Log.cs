@@ -41,7 +41,7 @@ namespace SingletonLogger.Logger
         /// <summary>
         /// The log file, beside the program.
         /// </summary>
-        public string FilePath { get; set; }
+        public string FilePath { get; }
 
         public void RegisterObserver(ILogObserver observer)
         {

@@ -33,12 +33,6 @@ namespace Starksoft.Net.Ftp
 
     public class TransferCompleteEventArgs : EventArgs
     {
-        public TransferCompleteEventArgs(long bytesTransferred)
-        {
-            BytesTransferred = bytesTransferred;
-        }
-
-        public long BytesTransferred { get; }
     }
 
     public class FtpClient
@@ -92,7 +86,7 @@ namespace Starksoft.Net.Ftp
                     TransferProgress?.Invoke(this, new TransferProgressEventArgs(step));
             });
             outStream.Flush();
-            TransferComplete?.Invoke(this, new TransferCompleteEventArgs(reported));
+            TransferComplete?.Invoke(this, new TransferCompleteEventArgs());
         }
 
         public void Close()
