@@ -91,15 +91,19 @@ namespace Tests
                     UiThread.Close(next);
                 }
 
+                // A corrupted sensor detected after another one leaves nothing of the earlier one.
                 using (SimulatedSensor corrupted = new SimulatedSensor("RSC00x", "--corrupted"))
                 {
-                    LorreLixForm form = LorreLixApp.Start();
+                    LorreLixForm form;
+                    using (SimulatedSensor unplugged = new SimulatedSensor("RSV"))
+                        form = Detected(unplugged);
                     Select(form, "cbPorts", corrupted.Port);
                     LorreLixApp.Click(form, "buttonDetect");
                     Assert.True(boxes.WaitFor("The sensor on port " + corrupted.Port + " has a corrupted firmware.", 60000));
                     Assert.True(WaitForLog(form, "A corrupted CONMONSense was found on port " + corrupted.Port));
-                    Assert.Equal(new[] { "Home" }, Tabs(form));
                     Assert.True(SpinWait.SpinUntil(() => LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDetect").Enabled), 10000));
+                    Assert.Equal(new[] { "Home" }, Tabs(form));
+                    Assert.False(LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDisconnect").Visible));
                     UiThread.Close(form);
                 }
 
@@ -132,6 +136,7 @@ namespace Tests
         {
             using (MessageBoxes boxes = new MessageBoxes())
             using (SimulatedSensor sensor = new SimulatedSensor("RSC00x"))
+            using (SimulatedSensor rsie = new SimulatedSensor("RSIE"))
             {
                 LorreLixForm form = Detected(sensor);
                 form.m_conmonSense.WriteGain(12);
@@ -148,6 +153,17 @@ namespace Tests
                 Assert.True(WaitForLog(form, "New parameters successfully registered in the sensor"));
                 Assert.Equal(System.Drawing.Color.Yellow, LorreLixApp.OnUi(form, () => LorreLixApp.Find<Label>(form, "tabLblSensi24").BackColor));
                 Assert.Equal(System.Drawing.Color.Transparent, LorreLixApp.OnUi(form, () => LorreLixApp.Find<Label>(form, "tabLblSensi48").BackColor));
+
+                // A dynamic-only sensor detected after the static one keeps its dynamic mode.
+                sensor.Dispose();
+                Select(form, "cbPorts", rsie.Port);
+                LorreLixApp.Click(form, "buttonDetect");
+                Assert.True(WaitForLog(form, "A CONMONSense was found on port " + rsie.Port), Log(form));
+                Assert.True(SpinWait.SpinUntil(() => Text(form, "ModeValueLbl") == "Dynamic", 30000));
+                Assert.Equal("0.03328", Text(form, "tabLblSensi24"));
+                LorreLixApp.Click(form, "buttonWriteParameters");
+                Assert.True(SpinWait.SpinUntil(() => boxes.Texts.Count(t => t.Contains("New parameters successfully registered")) == 2, 30000));
+                Assert.Equal(2, rsie.Register(0x62));
                 UiThread.Close(form);
             }
         }
@@ -194,6 +210,7 @@ namespace Tests
                 Assert.True(WaitForLog(form, "CONMONSense disconnected"));
                 Assert.Equal("-", Text(form, "tabLblSensi24"));
                 Assert.Equal(new[] { "Home" }, Tabs(form));
+                Assert.True(LorreLixApp.OnUi(form, () => LorreLixApp.Find<TabPage>(form, "ultraTabPageHome").Visible));
                 Assert.False(LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDisconnect").Visible));
                 UiThread.Close(form);
             }

@@ -119,6 +119,9 @@ namespace Infragistics.Win.UltraWinTabControl
                 if (tab.Visible)
                     index++;
             }
+            // Pages keep the shown state they were removed or moved with: only the selected one shows.
+            foreach (TabPage page in TabPages)
+                ((Control)page).Visible = page == base.SelectedTab;
         }
 
         protected override void OnSelectedIndexChanged(System.EventArgs e)

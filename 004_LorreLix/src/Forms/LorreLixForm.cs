@@ -414,7 +414,7 @@ namespace LorreLix.Forms
                                 // ports are not tried and the method returns at this point.
                                 WriteOnLog("A corrupted CONMONSense was found on port " + port + ". ", TextBoxLogger.GetLogColor(LogLevel.Error), true);
                                 MessageBox.Show("The sensor on port " + m_conmonSense.PortName + " has a corrupted firmware.\n\rPlease retry and contact GARRALIA if the problem persists.", "Firmware error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                EnableButtonAndCursor(true);
+                                DisconnectCONMONSense();
                                 return;
                             }
                             else
@@ -696,6 +696,7 @@ namespace LorreLix.Forms
                     if (m_onlyDynamicMode == true)
                     {
                         ModeValueLbl.Text = "Dynamic";
+                        cbMode.SelectedIndex = 1;
                         cbMode.Visible = false;
                         ModeValueLbl.Visible = true;
                         GainLbl.Visible = cbGain.Visible = true;
