@@ -49,6 +49,14 @@ namespace Tests
         }
 
         /// <summary>
+        /// Whether the window turned its buttons back on (a click on a disabled button is lost).
+        /// </summary>
+        private static bool ButtonsEnabled(Form form)
+        {
+            return SpinWait.SpinUntil(() => LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDetect").Enabled), 60000);
+        }
+
+        /// <summary>
         /// A main window (as at start) that has detected the simulated sensor on its port.
         /// </summary>
         private static LorreLixForm Detected(SimulatedSensor sensor)
@@ -58,7 +66,7 @@ namespace Tests
             Select(form, "cbPorts", sensor.Port);
             LorreLixApp.Click(form, "buttonDetect");
             Assert.True(WaitForLog(form, "A CONMONSense was found on port " + sensor.Port), Log(form));
-            Assert.True(SpinWait.SpinUntil(() => LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDetect").Enabled), 60000));
+            Assert.True(ButtonsEnabled(form));
             return form;
         }
 
@@ -101,7 +109,7 @@ namespace Tests
                     LorreLixApp.Click(form, "buttonDetect");
                     Assert.True(boxes.WaitFor("The sensor on port " + corrupted.Port + " has a corrupted firmware.", 60000));
                     Assert.True(WaitForLog(form, "A corrupted CONMONSense was found on port " + corrupted.Port));
-                    Assert.True(SpinWait.SpinUntil(() => LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDetect").Enabled), 10000));
+                    Assert.True(ButtonsEnabled(form));
                     Assert.Equal(new[] { "Home" }, Tabs(form));
                     Assert.False(LorreLixApp.OnUi(form, () => LorreLixApp.Find<Button>(form, "buttonDisconnect").Visible));
                     UiThread.Close(form);
@@ -142,6 +150,7 @@ namespace Tests
                 form.m_conmonSense.WriteGain(12);
                 LorreLixApp.Click(form, "buttonReadParameters");
                 Assert.True(SpinWait.SpinUntil(() => Text(form, "cbGain") == "12", 30000));
+                Assert.True(ButtonsEnabled(form));
 
                 Select(form, "cbMode", "Static");
                 Select(form, "cbGain", "24");
@@ -155,11 +164,13 @@ namespace Tests
                 Assert.Equal(System.Drawing.Color.Transparent, LorreLixApp.OnUi(form, () => LorreLixApp.Find<Label>(form, "tabLblSensi48").BackColor));
 
                 // A dynamic-only sensor detected after the static one keeps its dynamic mode.
+                Assert.True(ButtonsEnabled(form));
                 sensor.Dispose();
                 Select(form, "cbPorts", rsie.Port);
                 LorreLixApp.Click(form, "buttonDetect");
                 Assert.True(WaitForLog(form, "A CONMONSense was found on port " + rsie.Port), Log(form));
-                Assert.True(SpinWait.SpinUntil(() => Text(form, "ModeValueLbl") == "Dynamic", 30000));
+                Assert.True(ButtonsEnabled(form));
+                Assert.Equal("Dynamic", Text(form, "ModeValueLbl"));
                 Assert.Equal("0.03328", Text(form, "tabLblSensi24"));
                 LorreLixApp.Click(form, "buttonWriteParameters");
                 Assert.True(SpinWait.SpinUntil(() => boxes.Texts.Count(t => t.Contains("New parameters successfully registered")) == 2, 30000));
