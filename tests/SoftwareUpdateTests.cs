@@ -135,6 +135,14 @@ namespace Tests
                 UpdateRequestResponse response = client.CreateDeviceUpdateRequest(new GARRALIADeviceInfo { p_PcbSerialId = "00AB", p_PcbIssue = 9 });
 
                 Assert.Equal(new[] { "app.bin", "top.bit" }, response.updateImages.Select(i => i.fileName));
+                // A client built from a user name and password makes its own service proxy.
+                ExtranetProxyClient plain = new ExtranetProxyClient("", "")
+                {
+                    ApplicationCodeName = SoftwareCode.DEVICE2XX,
+                    ApplicationVersion = 25,
+                    Environment = GARRALIA.SharedClasses.Enums.Environment.Stage
+                };
+                Assert.Equal(2, plain.CreateDeviceUpdateRequest(new GARRALIADeviceInfo { p_PcbSerialId = "00AB", p_PcbIssue = 9 }).updateImages.Count);
                 Assert.Equal("/uboot/garralia270mk2.bit.new", response.updateImages[1].fullTargetFilePath);
                 Assert.False(string.IsNullOrEmpty(response.friendlyMessage));
             }

@@ -85,6 +85,8 @@ namespace SoftwareUpdate
 		{
 			HardwareUpdateRequest request = new HardwareUpdateRequest();
 			int v = _applicationVersion;
+			if (m_Extranet == null)
+				m_Extranet = new ExtranetProxy(m_UserName, m_Password, _applicationCodeName.ToString(), System.Diagnostics.Debugger.IsAttached);
 
             OnLogMessage(new LogEventArgs("Current software version: " + _applicationVersion.ToString(), Log.Level.DEBUG));
 			request.environment = _environment;

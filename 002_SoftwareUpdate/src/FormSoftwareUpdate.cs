@@ -191,6 +191,12 @@ namespace SoftwareUpdate
                     var update = _updateResponse.updateImages[0];
                     if (update.fileName != null)
                     {
+                        // The setup is kept inside the update folder and passed to msiexec as one
+                        // quoted argument, so a name with folder parts or a quote is refused.
+                        if (update.fileName.IndexOfAny(new[] { '\\', '/', '"' }) >= 0 || update.fileName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+                        {
+                            throw new Exception("Invalid setup file name: " + update.fileName);
+                        }
 
                         _updateImageFile = string.Format("{0}\\{1}", _updateImageFolder, update.fileName);
 

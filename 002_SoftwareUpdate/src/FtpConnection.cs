@@ -148,6 +148,8 @@ namespace SoftwareUpdate
             finally
             {
                 //	Release ressources
+                ftp.TransferProgress -= new EventHandler<TransferProgressEventArgs>(this.ftp_TransferProgress);
+                ftp.TransferComplete -= new EventHandler<TransferCompleteEventArgs>(this.ftp_TransferComplete);
                 if (OutStream != null)
                     OutStream.Close(); // Close stream
 

@@ -142,7 +142,7 @@ namespace SoftwareUpdate
 
         /// <summary>
         /// Runs synchronously and blocks on the web service call. Any exception ends the check with
-        /// no event, no log line from here and no window.
+        /// a logged error, no event and no window.
         /// </summary>
         public void CheckForSoftwareUpdates(SoftwareCode ApplicationCodeName, Environment Environment, Assembly Assembly, Boolean _isStartupCheck, Int64 licSerialNo = 0, Int64 LicNo = 0)
         {
@@ -174,6 +174,7 @@ namespace SoftwareUpdate
                     Log.Instance.LogMsg("No software update available.");
 
                     _softwareUpdateAvailable = false;
+                    _softwareUpdateRequired = false;
 
                     Thread.Sleep(1000);
 
@@ -212,8 +213,9 @@ namespace SoftwareUpdate
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Instance.LogMsg("The software update check failed: " + ex.Message, Log.Level.ERROR);
             }
         }
 
