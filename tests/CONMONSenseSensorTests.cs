@@ -52,6 +52,10 @@ namespace Tests
                 sensor.WriteCalibrationDate(255, 5, 20);
                 sensor.InitSensorInfo();
                 Assert.Equal(DateTime.MinValue, sensor.p_SensorInfo.p_CalibratedOn);
+
+                // An ID whose first byte has its high bit set is still read as 32 hex digits.
+                sensor.WriteData(0xF0, 0xFF);
+                Assert.Equal("FF3C5A770123456789ABCDEF10325476", sensor.ReadSerialID());
             }
         }
 
@@ -72,6 +76,8 @@ namespace Tests
                 Assert.Equal(24, simulated.Register(0x61));
                 Assert.Equal(CONMONSenseSensor.ConmonsenseTypeEnum.Other, sensor.GetCSSensorSWType());
             }
+            // A write that fails on every attempt (no sensor on the port) reaches the caller.
+            Assert.Throws<InvalidOperationException>(() => new CONMONSenseSensor { PortName = "/dev/ttyUSB-none" }.WriteGain(24));
         }
 
         [Fact]

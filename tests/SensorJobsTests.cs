@@ -231,6 +231,22 @@ namespace Tests
         public void Upgrade_UploadsTheFirmwareOfAnOlderRSC10x()
         {
             using (new MessageBoxes())
+            using (SimulatedSensor unplugged = new SimulatedSensor("RSC10x"))
+            {
+                // A sensor unplugged during the upload: the failure is logged and the window can be
+                // used again.
+                LorreLixForm form = Detected(unplugged);
+                ProgressBar progress = LorreLixApp.Find<ProgressBar>(form, "downloadPB");
+                SelectTab(form, "Upgrade");
+                LorreLixApp.Click(form, "UpdateFirmwareBtn");
+                Assert.True(SpinWait.SpinUntil(() => progress.Value > 0, 30000), "no progress");
+                unplugged.Dispose();
+                Assert.True(WaitForLog(form, "Firmware download failed."), Log(form));
+                Assert.True(ButtonsEnabled(form));
+                Assert.False(LorreLixApp.OnUi(form, () => progress.Visible));
+                UiThread.Close(form);
+            }
+            using (new MessageBoxes())
             using (SimulatedSensor sensor = new SimulatedSensor("RSC10x"))
             {
                 LorreLixForm form = Detected(sensor);

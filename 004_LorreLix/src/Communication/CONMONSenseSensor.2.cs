@@ -455,6 +455,9 @@ namespace LorreLix.Communication
                 }
                 catch (Exception)
                 {
+                    // The last attempt's failure reaches the caller.
+                    if (i == 0)
+                        throw;
                 }
                 finally
                 {
@@ -490,6 +493,9 @@ namespace LorreLix.Communication
                 }
                 catch (Exception)
                 {
+                    // The last attempt's failure reaches the caller.
+                    if (i == 0)
+                        throw;
                 }
                 finally
                 {
@@ -523,9 +529,9 @@ namespace LorreLix.Communication
             double fpga_reg_div = 1048576.0;//2^20
 
             uint mixval;
-            mixval = Convert.ToUInt32(ReadData(108));
-            mixval = mixval + Convert.ToUInt32(ReadData(109) * 256);
-            mixval = mixval + Convert.ToUInt32(ReadData(110) * 65536);
+            mixval = Convert.ToUInt32(ReadData((byte)108));
+            mixval = mixval + Convert.ToUInt32(ReadData((byte)109) * 256);
+            mixval = mixval + Convert.ToUInt32(ReadData((byte)110) * 65536);
 
             double mixhex;
             mixhex = fpga_clk * mixval;
@@ -577,11 +583,12 @@ namespace LorreLix.Communication
 
         /// <summary>
         /// Register 255 becomes the least significant byte and register 240 the most significant.
-        /// "X16" gives at least 16 hex digits, and PadLeft widens the result to 32.
+        /// The seventeenth byte stays 0, so the ID is never negative, and "X33" puts exactly one 0
+        /// before its 32 digits.
         /// </summary>
         public string ReadSerialID()
         {
-            byte[] bytes = new byte[16];
+            byte[] bytes = new byte[17];
 
             for (int i = 0; i < 16; i++)
             {
@@ -589,8 +596,8 @@ namespace LorreLix.Communication
             }
 
             BigInteger id = new BigInteger(bytes);
-            String idHex = id.ToString("X16");
-            return idHex.PadLeft(32,'0');
+            String idHex = id.ToString("X33");
+            return idHex.Substring(1);
         }
 
         public int ReadEqNo()

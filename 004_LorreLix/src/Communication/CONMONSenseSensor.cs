@@ -150,10 +150,11 @@ namespace LorreLix.Communication
         /// <param name="portName">The name of the port to check (ex. COM1)</param>
         public bool IsFirmwarePresentInSensor(string portName)
         {
-            // Reads register 0x00 on the port already configured: 0xAA means present, and any
-            // exception gives false.
+            // Reads register 0x00 on the given port: 0xAA means present, and any exception gives
+            // false.
             try
             {
+                PortName = portName;
                 // read address 0x00 content
                 return ReadCONMONSense();
             }
@@ -382,6 +383,9 @@ namespace LorreLix.Communication
                 catch (Exception e)
                 {
                     Console.WriteLine(e.ToString());
+                    // The last attempt's failure reaches the caller.
+                    if (i == 0)
+                        throw;
                 }
                 finally
                 {
@@ -465,15 +469,17 @@ namespace LorreLix.Communication
 
         public string ReadSerialID()
         {
-            byte[] id = new byte[16];
+            byte[] id = new byte[17];
 
             // Register 0xFF becomes the least significant byte of the ID, and so on down to 0xF0.
+            // The seventeenth byte stays 0, so the ID is never negative, and "X33" puts exactly
+            // one 0 before its 32 digits.
             for (int i = 0; i < 16; i++)
             {
                 id[i] = ReadData((byte)(0xFF - i));
             }
             BigInteger bid = new BigInteger(id);
-            return bid.ToString("X16").PadLeft(32, '0');
+            return bid.ToString("X33").Substring(1);
         }
 
         public int ReadEqNo()

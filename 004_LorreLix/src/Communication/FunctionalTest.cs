@@ -45,7 +45,7 @@ namespace LorreLix.Communication
 
 		public void AddOneMeasure(byte measure)
 		{
-            if (!MainForm.Disposing)
+            if (!MainForm.IsDisposed && !MainForm.Disposing)
                 MainForm?.Invoke(new MethodInvoker(() => MainForm.getOneData(this, new ChannelMeasurementEventArgs(measure))));
         }
 	}

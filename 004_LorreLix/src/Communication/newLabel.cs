@@ -18,6 +18,7 @@ namespace LorreLix.Communication
             e.Graphics.TranslateTransform(Width / 2, Height);
             e.Graphics.RotateTransform(RotateAngle);
             e.Graphics.DrawString(NewText, Font, brush, 0, 0);
+            brush.Dispose();
             base.OnPaint(e);
         }
     }

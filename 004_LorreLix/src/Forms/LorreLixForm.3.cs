@@ -60,6 +60,8 @@ namespace LorreLix.Forms
             {
                 Console.WriteLine(ex.ToString());
                 WriteOnLog("Firmware download failed.", Logger.TextBoxLogger.GetLogColor(LogLevel.Critical), true);
+                setProgressBarValue(-1);
+                EnableButtonAndCursor(true);
             }
         }
 
@@ -146,7 +148,7 @@ namespace LorreLix.Forms
         public void setProgressBarValue(int value)
         {
             // A negative value hides the progress bar and its label; -1 is passed once a download
-            // returns.
+            // returns or fails.
             if (value < 0)
             {
                 this.downloadPB.Visible = false;
