@@ -56,7 +56,14 @@ namespace Tests
                     lock (texts)
                         texts.Add(text);
                     DialogResult result = answer(text);
-                    form.BeginInvoke(new MethodInvoker(() => form.DialogResult = result));
+                    // None presses the box's default button, as Enter does.
+                    form.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        if (result == DialogResult.None)
+                            ((Button)form.ActiveControl).PerformClick();
+                        else
+                            form.DialogResult = result;
+                    }));
                 }
                 Thread.Sleep(100);
             }

@@ -41,6 +41,10 @@ namespace Tests
                 bool ranOnUiThread = false;
                 SafeThread.SetMethodThreadSafe(form, () => ranOnUiThread = !form.InvokeRequired);
                 Assert.True(ranOnUiThread);
+
+                // A worker's confirmation box has the default button asked for.
+                using (new MessageBoxes(text => DialogResult.None))
+                    Assert.Equal(DialogResult.No, form.ShowModalMessageBox("Delete?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2));
             }
             finally
             {

@@ -24,12 +24,13 @@ namespace SharedFormsClasses.Controls
         e.Graphics.DrawImage(item.Image, e.Bounds.Left, e.Bounds.Top);
 
         // Print text
-        e.Graphics.DrawString(
-            item.Value,
-            e.Font,
-            new System.Drawing.SolidBrush(e.ForeColor),
-            e.Bounds.Left + item.Image.Width,
-            e.Bounds.Top + 2);
+        using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(e.ForeColor))
+          e.Graphics.DrawString(
+              item.Value,
+              e.Font,
+              brush,
+              e.Bounds.Left + item.Image.Width,
+              e.Bounds.Top + 2);
       }
       base.OnDrawItem(e);
     }

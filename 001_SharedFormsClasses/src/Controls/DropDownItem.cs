@@ -20,7 +20,7 @@ namespace SharedFormsClasses.Controls
       // The silver border is drawn into the passed image itself.
       using (Graphics gfx = Graphics.FromImage(image))
       using (Pen pen = new Pen(Color.Silver))
-        gfx.DrawRectangle(pen, 0, 0, image.Width, image.Height);
+        gfx.DrawRectangle(pen, 0, 0, image.Width - 1, image.Height - 1);
     }
     public string Value
     {

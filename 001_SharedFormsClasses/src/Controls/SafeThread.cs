@@ -504,7 +504,7 @@ namespace SharedFormsClasses.Controls
             catch (InvalidOperationException)
             { }
 
-            return false;
+            return null;
         }
 
 
@@ -1230,10 +1230,10 @@ namespace SharedFormsClasses.Controls
                 // in front of that form. From a worker, Invoke keeps the worker waiting for the
                 // same time, so the result returned is the user's choice.
                 if (!ownerForm.InvokeRequired)
-                    return MessageBox.Show(ownerForm, text, caption, mBoxBtn, mBoxIcon);
+                    return MessageBox.Show(ownerForm, text, caption, mBoxBtn, mBoxIcon, defaultBtn);
                 else
                 {
-                    return (DialogResult)ownerForm.Invoke(new Func<DialogResult>(() => { return MessageBox.Show(ownerForm, text, caption, mBoxBtn, mBoxIcon); }));
+                    return (DialogResult)ownerForm.Invoke(new Func<DialogResult>(() => { return MessageBox.Show(ownerForm, text, caption, mBoxBtn, mBoxIcon, defaultBtn); }));
                 }
             }
             catch (ObjectDisposedException)
