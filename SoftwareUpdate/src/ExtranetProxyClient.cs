@@ -77,25 +77,23 @@ namespace SoftwareUpdate
 				throw new Exception(response.message);
 			}
 
-			var update = (UpdateRequestResponse)response.objects[0];
-			return update;
+			return (UpdateRequestResponse)response.objects[0];
 		}
 
 		public UpdateRequestResponse CreateDeviceUpdateRequest(GARRALIADeviceInfo _deviceInfo)
 		{
 			HardwareUpdateRequest request = new HardwareUpdateRequest();
-			int v = _applicationVersion;
 			if (m_Extranet == null)
 				m_Extranet = new ExtranetProxy(m_UserName, m_Password, _applicationCodeName.ToString(), System.Diagnostics.Debugger.IsAttached);
 
             OnLogMessage(new LogEventArgs("Current software version: " + _applicationVersion.ToString(), Log.Level.DEBUG));
 			request.environment = _environment;
 			request.requestingSoftwareInfo.softwareCode = _applicationCodeName;
-			request.requestingSoftwareInfo.versionNo = v;
+			request.requestingSoftwareInfo.versionNo = _applicationVersion;
 			request.requestingSoftwareInfo.serialNo = 0;
 			request.requestingSoftwareInfo.licenseNo = 0;
 			request.updatingSoftwareInfo.softwareCode = _applicationCodeName;
-			request.updatingSoftwareInfo.versionNo = v;
+			request.updatingSoftwareInfo.versionNo = _applicationVersion;
 			request.deviceInfo = _deviceInfo;
 
 
@@ -106,8 +104,7 @@ namespace SoftwareUpdate
 				throw new Exception(response.message);
 			}
 
-			var update = (UpdateRequestResponse)response.objects[0];
-			return update;
+			return (UpdateRequestResponse)response.objects[0];
 		}
 
 		private ExtranetProxy Extranet

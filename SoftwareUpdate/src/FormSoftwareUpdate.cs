@@ -27,7 +27,7 @@ namespace SoftwareUpdate
 		private static string _productName = null;
 		private static string _author = null;
 		private static string _localVersion = null;
-		private static string _serverVerion = null;
+		private static string _serverVersion = null;
 		private FtpConnection _ftp = null;
 		private bool _updateRequired = false;
 		private GARRALIA.SharedClasses.Enums.Environment _appEnvironment = GARRALIA.SharedClasses.Enums.Environment.LIVE;
@@ -59,7 +59,7 @@ namespace SoftwareUpdate
             _extranet = new ExtranetProxyClient(null, null);
         }
 
-        public FormSoftwareUpdate(string UpdateFolder, string ProductName, string Author, string LocalVersion, string ServerVerion, UpdateRequestResponse updateResponse, bool AppDebug, SoftwareCode AppSoftwareCode, GARRALIA.SharedClasses.Enums.Environment AppEnvironment)
+        public FormSoftwareUpdate(string UpdateFolder, string ProductName, string Author, string LocalVersion, string ServerVersion, UpdateRequestResponse updateResponse, bool AppDebug, SoftwareCode AppSoftwareCode, GARRALIA.SharedClasses.Enums.Environment AppEnvironment)
         {
             InitializeComponent();
             lblMandatory.Visible = false;
@@ -69,7 +69,7 @@ namespace SoftwareUpdate
             _productName = ProductName;
             _author = Author;
             _localVersion = LocalVersion;
-            _serverVerion = ServerVerion;
+            _serverVersion = ServerVersion;
             _appSoftwareCode = AppSoftwareCode;
             _appEnvironment = AppEnvironment;
             _appDebug = AppDebug;
@@ -77,7 +77,7 @@ namespace SoftwareUpdate
             lblProductName.Text = _productName;
             lblAuthor.Text = _author;
             lblLocalVersion.Text = _localVersion;
-            lblServerVersion.Text = _serverVerion;
+            lblServerVersion.Text = _serverVersion;
 
             _extranet = new ExtranetProxyClient(null, null);
             
@@ -253,7 +253,7 @@ namespace SoftwareUpdate
                     {
                         if (File.Exists(_updateImageFile))
                         {
-                            var myprocess = new Process
+                            var installerProcess = new Process
                             {
                                 StartInfo =
                                 {
@@ -262,7 +262,7 @@ namespace SoftwareUpdate
                                 }
                             };
 
-                            myprocess.Start();
+                            installerProcess.Start();
 
                             if (Application.MessageLoop)
                             {
@@ -297,8 +297,7 @@ namespace SoftwareUpdate
                 lblStatus.Text = "Error during the update process.";
                 btnInstall.Enabled = true;
                 SingletonLogger.Logger.Log.Instance.LogMsg("Error during the update process: " + ex.Message, SingletonLogger.Logger.Log.Level.DEBUG);
-                String caption = "Internet connection problem".Replace("\\n", "\n");
-                MessageBox.Show(ex.Message, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "Internet connection problem", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

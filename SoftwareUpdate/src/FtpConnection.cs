@@ -187,7 +187,7 @@ namespace SoftwareUpdate
         private void setProperties()
         {
             // Setup FTP parameters: Port, Server, transfer type and mode
-            ftp.Port = System.Convert.ToInt32("21");
+            ftp.Port = 21;
             ftp.Host = this.m_server;
             ftp.FileTransferType = TransferType.Binary;
             ftp.DataTransferMode = TransferMode.Passive;

@@ -232,9 +232,9 @@ namespace SoftwareUpdate
         /// </summary>
         private void ShowUpdater(UpdateRequestResponse _updateResponse)
         {
-            ThreadForm certificateForm = new ThreadForm(_updateFolder, AssemblyProduct, AssemblyCompany, _localVersion, _serverVersion, _updateResponse, _appDebug, this.ApplicationCodeName, this.Environment);
+            ThreadForm updateForm = new ThreadForm(_updateFolder, AssemblyProduct, AssemblyCompany, _localVersion, _serverVersion, _updateResponse, _appDebug, this.ApplicationCodeName, this.Environment);
 
-            ThreadStart threadStarter = new ThreadStart(certificateForm.StartUiThread);
+            ThreadStart threadStarter = new ThreadStart(updateForm.StartUiThread);
             new Thread(threadStarter) { Name = "UI Thread" }.Start();
         }
     }

@@ -60,7 +60,7 @@ namespace SharedFormsClasses.Controls
 				// Buttons are hidden, not disabled, for non-admin users.
 				if (c is Button)
 				{
-					SafeThread.SetControlPropertyThreadSafe((c as Button), PropertiesNames.VISIBLE_PROPERTY_NAME, userisGarraliaAdmin, formIsClosed);
+					SafeThread.SetControlPropertyThreadSafe(c, PropertiesNames.VISIBLE_PROPERTY_NAME, userisGarraliaAdmin, formIsClosed);
 				}
 				else if (c is TextBox || c is MaskedTextBox)
 				{
@@ -70,20 +70,20 @@ namespace SharedFormsClasses.Controls
 						// editable boxes get toggled.
 						if (!(c as TextBox).ReadOnly)
 						{
-							SafeThread.SetControlPropertyThreadSafe((c as TextBox), PropertiesNames.READONLY_PROPERTY_NAME, !userisGarraliaAdmin, formIsClosed);
+							SafeThread.SetControlPropertyThreadSafe(c, PropertiesNames.READONLY_PROPERTY_NAME, !userisGarraliaAdmin, formIsClosed);
 						}
 						// The colour test reads ReadOnly again after the set above. With
 						// BeginInvoke the set may not have run yet, so the colour can reflect the
 						// old state.
-						SafeThread.SetControlPropertyThreadSafe((c as TextBox), PropertiesNames.BACKCOLOR_PROPERTY_NAME, (userisGarraliaAdmin && !(c as TextBox).ReadOnly) ? SystemColors.Window : SystemColors.Control, formIsClosed);
+						SafeThread.SetControlPropertyThreadSafe(c, PropertiesNames.BACKCOLOR_PROPERTY_NAME, (userisGarraliaAdmin && !(c as TextBox).ReadOnly) ? SystemColors.Window : SystemColors.Control, formIsClosed);
 					}
 					else if (c is MaskedTextBox)
 					{
 						if (!(c as MaskedTextBox).ReadOnly)
 						{
-							SafeThread.SetControlPropertyThreadSafe((c as MaskedTextBox), PropertiesNames.READONLY_PROPERTY_NAME, !userisGarraliaAdmin, formIsClosed);
+							SafeThread.SetControlPropertyThreadSafe(c, PropertiesNames.READONLY_PROPERTY_NAME, !userisGarraliaAdmin, formIsClosed);
 						}
-						SafeThread.SetControlPropertyThreadSafe((c as MaskedTextBox), PropertiesNames.BACKCOLOR_PROPERTY_NAME, (userisGarraliaAdmin && !(c as MaskedTextBox).ReadOnly) ? SystemColors.Window : SystemColors.Control, formIsClosed);
+						SafeThread.SetControlPropertyThreadSafe(c, PropertiesNames.BACKCOLOR_PROPERTY_NAME, (userisGarraliaAdmin && !(c as MaskedTextBox).ReadOnly) ? SystemColors.Window : SystemColors.Control, formIsClosed);
 					}
 				}
 				else if (c is ComboBox || c is CheckBox)

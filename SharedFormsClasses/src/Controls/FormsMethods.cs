@@ -12,7 +12,7 @@ namespace SharedFormsClasses.Controls
       {
         // For these two WParam values LParam must point to at least eight readable bytes; the int
         // at offset 4 is compared.
-        return ((int)Marshal.ReadInt32(m.LParam + 4) == 3 || (int)m.WParam == 0x100);
+        return (Marshal.ReadInt32(m.LParam + 4) == 3 || (int)m.WParam == 0x100);
       }
 
       return false;
@@ -35,16 +35,16 @@ namespace SharedFormsClasses.Controls
     public static bool CheckCalibrationDate(DateTime dateToCompare, params TextBox[] textBoxes)
     {
       // A due date equal to or later than now counts as valid, giving green text and true.
-      bool lowerDate = DateTime.Compare(dateToCompare, DateTime.Now) >= 0;
+      bool dateIsValid = DateTime.Compare(dateToCompare, DateTime.Now) >= 0;
 
       foreach (TextBox textBox in textBoxes)
       {
         // DateTime.MinValue shows as question marks and, being in the past, in red.
         SafeThread.SetText(textBox, dateToCompare.ToString("yyyy-MM-dd") == "0001-01-01" ? "????-??-??" : dateToCompare.ToString("yyyy-MM-dd"));
-        SafeThread.SetForeColor(textBox, lowerDate ? System.Drawing.Color.Green : System.Drawing.Color.Red);
+        SafeThread.SetForeColor(textBox, dateIsValid ? System.Drawing.Color.Green : System.Drawing.Color.Red);
       }
 
-      return lowerDate;
+      return dateIsValid;
     }
   }
 }

@@ -1335,7 +1335,7 @@ namespace SharedFormsClasses.Controls
         /// <returns>True in case of success and False in case of failure.</returns>
         public static bool AbortThread(Thread thread, ref List<Thread> listThreads, bool removeThread = true)
         {
-            bool retorno = false;
+            bool result = false;
 
             try
             {
@@ -1376,11 +1376,11 @@ namespace SharedFormsClasses.Controls
                 }
 
                 // Set in finally, so whenever the method returns, the result is true.
-                retorno = true;
+                result = true;
             }
 
 
-            return retorno;
+            return result;
         }
 
         /// <summary>
@@ -1390,7 +1390,7 @@ namespace SharedFormsClasses.Controls
         /// <returns>True in case of success and False in case of failure.</returns>
         public static bool AbortThread(Thread thread, bool removeThread = true)
         {
-            bool retorno = false;
+            bool result = false;
 
             try
             {
@@ -1411,11 +1411,11 @@ namespace SharedFormsClasses.Controls
                     Console.WriteLine("Thread Aborted  : " + thread.Name);
 
                 // Set in finally, so whenever the method returns, the result is true.
-                retorno = true;
+                result = true;
             }
 
             
-            return retorno;
+            return result;
          }
 
         /// <summary>

@@ -96,7 +96,7 @@ namespace SoftwareUpdate.Helpers
 
             String verString = Version.ToString();
             if(verString.Length<9)
-                verString = verString.PadLeft(9, char.Parse("0"));
+                verString = verString.PadLeft(9, '0');
 
             // The greedy first group takes every digit except the last eight, so a Major of any
             // width parses.
