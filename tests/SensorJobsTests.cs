@@ -316,7 +316,7 @@ namespace Tests
                 form.Invoke(new MethodInvoker(() =>
                 {
                     for (byte i = 0; i < 70; i++)
-                        form.getOneData(this, new LorreLix.Communication.ChannelMeasurementEventArgs(i));
+                        form.ChartOneMeasure(this, new LorreLix.Communication.ChannelMeasurementEventArgs(i));
                 }));
                 Assert.Equal(59, LorreLixApp.OnUi(form, () => series.Points.Count));
                 Assert.Equal(69, LorreLixApp.OnUi(form, () => series.Points.Last().YValue));

@@ -203,9 +203,9 @@ namespace LorreLix.Communication
             // Matching is on the leading decimal digits: 5731200 and 573 give RSC10x, while a
             // negative number never does.
             string equipmentNr = ReadEqNo().ToString();
-            if (equipmentNr.StartsWith((573).ToString()) ||
-                equipmentNr.StartsWith((574).ToString()) ||
-                equipmentNr.StartsWith((575).ToString()))
+            if (equipmentNr.StartsWith("573") ||
+                equipmentNr.StartsWith("574") ||
+                equipmentNr.StartsWith("575"))
                 return ConmonsenseTypeEnum.RSC10x;
             else
                 return ConmonsenseTypeEnum.Other;
@@ -303,7 +303,7 @@ namespace LorreLix.Communication
                     // The request frame is AA 00 address 55 followed by the byte sum. For address
                     // 0x10 the sum is 0x10F, which keeps its low byte, 0x0F.
                     checksum += buffer[0] = 0xAA;
-                    checksum += buffer[1] = (byte)0;
+                    checksum += buffer[1] = 0;
                     checksum += buffer[2] = address;
                     checksum += buffer[3] = 0x55;
                     buffer[4] = checksum;
@@ -363,7 +363,7 @@ namespace LorreLix.Communication
             // data 0x05 sums to 0x1BA, sent as 0xBA. No reply is read: a Write that doesn't throw
             // counts as done.
             checksum += buffer[0] = 0xAA;
-            checksum += buffer[1] = (byte)0;
+            checksum += buffer[1] = 0;
             checksum += buffer[2] = address;
             checksum += buffer[3] = 0xAA;
             checksum += buffer[4] = data;
@@ -430,17 +430,14 @@ namespace LorreLix.Communication
         /// </summary>
         public double ReadMixer()
         {
-            double freq;
             const double baseFreq = 1000000d;
-            const double num = 1048576; // 0x100000
+            const double factorDivisor = 1048576; // 0x100000
             uint factor = Convert.ToUInt32(ReadData(0x6C));
             factor += Convert.ToUInt32(ReadData(0x6D) * 256);
             factor += Convert.ToUInt32(ReadData(0x6E) * 65536);
 
-            double fFreq = (baseFreq * factor) / num;
-            freq = fFreq / 2;
-
-            return freq;
+            double fFreq = (baseFreq * factor) / factorDivisor;
+            return fFreq / 2;
         }
         public double ReadSensorComp()
         {
@@ -571,12 +568,12 @@ namespace LorreLix.Communication
         public void WriteMixer(double mixer)
         {
             const double baseFreq = 1000000d;
-            const double num = 1048576; // 0x100000
+            const double factorDivisor = 1048576; // 0x100000
             // This is the inverse of ReadMixer: 500000 Hz gives factor 1048576, stored as bytes 00
             // 00 10. A negative value throws OverflowException before any write. A value of 8 MHz
             // or more throws at the third byte, after 0x6C and 0x6D have already been written.
             double fMixer = mixer * 2;
-            uint factor = Convert.ToUInt32(Math.Round((fMixer * num) / baseFreq, 0));
+            uint factor = Convert.ToUInt32(Math.Round((fMixer * factorDivisor) / baseFreq, 0));
             WriteData(0x6C, Convert.ToByte(factor % (256)));
             WriteData(0x6D, Convert.ToByte((factor % (65536)) / 256));
             WriteData(0x6E, Convert.ToByte((factor) / 65536));

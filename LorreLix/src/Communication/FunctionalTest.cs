@@ -46,7 +46,7 @@ namespace LorreLix.Communication
 		public void AddOneMeasure(byte measure)
 		{
             if (!MainForm.IsDisposed && !MainForm.Disposing)
-                MainForm?.Invoke(new MethodInvoker(() => MainForm.getOneData(this, new ChannelMeasurementEventArgs(measure))));
+                MainForm?.Invoke(new MethodInvoker(() => MainForm.ChartOneMeasure(this, new ChannelMeasurementEventArgs(measure))));
         }
 	}
 }

@@ -173,23 +173,20 @@ namespace LorreLix.Firmware
         /// <returns>The patch notes extracted from the bytes array. The previous patch note is removed.</returns>
         private string GetPatchNotesFromByteArray(byte[] byteArr)
         {
-            string patchNotes = "";
-
-            byte[] pattern1 = new byte[] { 0x0D, 0x0A, 0x3A }; // 0D 0A 0x3A 
-            // Patch notes follow the first CR LF found after the last match of pattern1.
-            int pos_ABC = PositionOfPatternInArrayBackwards(pattern1, byteArr);
-            byte[] ThirdMemBlockPattern = new byte[] { 13, 10 }; // 0D 0A
-            int Third_MemBlock_pos = PositionOfPatternInArrayForwards(ThirdMemBlockPattern, byteArr, pos_ABC + 2);
+            byte[] recordStartPattern = new byte[] { 0x0D, 0x0A, 0x3A }; // 0D 0A 0x3A 
+            // Patch notes follow the first CR LF found after the last match of recordStartPattern.
+            int lastRecordPos = PositionOfPatternInArrayBackwards(recordStartPattern, byteArr);
+            byte[] newLinePattern = new byte[] { 13, 10 }; // 0D 0A
+            int newLinePos = PositionOfPatternInArrayForwards(newLinePattern, byteArr, lastRecordPos + 2);
 
             // If no CR LF is found, if a zero byte comes first, or if nothing follows, the result
             // is an empty text.
-            if (Third_MemBlock_pos < 0 || Third_MemBlock_pos + 2 >= byteArr.Length) return "";
+            if (newLinePos < 0 || newLinePos + 2 >= byteArr.Length) return "";
             else
             {
                 // The text starts two bytes after the CR LF and drops the last byte of the file.
                 // With 100 bytes and CR LF at 80, bytes 82 to 98 are decoded (17 bytes).
-                patchNotes = Encoding.UTF8.GetString(byteArr, Third_MemBlock_pos + 2, byteArr.Length - Third_MemBlock_pos - 3);
-                return patchNotes;
+                return Encoding.UTF8.GetString(byteArr, newLinePos + 2, byteArr.Length - newLinePos - 3);
             }
         }
 
@@ -276,7 +273,7 @@ namespace LorreLix.Firmware
 
 
             int i = 0;
-            String a_str;
+            String hexLine;
 
             int addr = 0;
             int addr_prev = 0;
@@ -330,9 +327,9 @@ namespace LorreLix.Firmware
                 }
 
                 i = 0;
-                while ((a_str = sr.ReadLine()) != null)
+                while ((hexLine = sr.ReadLine()) != null)
                 {
-                    if (a_str[0] != ':') // not a valid string: jump to next one
+                    if (hexLine[0] != ':') // not a valid string: jump to next one
                     {
                         continue;
                     }
@@ -345,20 +342,20 @@ namespace LorreLix.Firmware
                         b_arr.AddRange(upl);
                     }
 
-                    a_str = a_str.Remove(0, 1);
-                    num_bytes = Convert.ToInt32(a_str.Remove(2, a_str.Length - 2), 16);
-                    a_str = a_str.Remove(0, 2);
-                    addr = Convert.ToInt32(a_str.Remove(4, a_str.Length - 4), 16);
+                    hexLine = hexLine.Remove(0, 1);
+                    num_bytes = Convert.ToInt32(hexLine.Remove(2, hexLine.Length - 2), 16);
+                    hexLine = hexLine.Remove(0, 2);
+                    addr = Convert.ToInt32(hexLine.Remove(4, hexLine.Length - 4), 16);
                     addr += base_addr;
                     // The address becomes a word address, with the latest type-4 base added first.
                     // For offset 0x0010 under base 0x10000, (0x10010) / 2 = 0x8008.
                     addr /= 2;
-                    a_str = a_str.Remove(0, 4);
-                    int type = Convert.ToInt32(a_str.Remove(2, a_str.Length - 2), 16);
-                    a_str = a_str.Remove(0, 2);
+                    hexLine = hexLine.Remove(0, 4);
+                    int type = Convert.ToInt32(hexLine.Remove(2, hexLine.Length - 2), 16);
+                    hexLine = hexLine.Remove(0, 2);
                     // What remains is the data field; the trailing checksum pair is removed
                     // without being checked.
-                    a_str = a_str.Remove(a_str.Length - 2, 2);
+                    hexLine = hexLine.Remove(hexLine.Length - 2, 2);
 
                     if (i == 0)
                     {
@@ -415,7 +412,7 @@ namespace LorreLix.Firmware
                     {
                         // The extended address gives the upper 16 bits: data 0001 becomes base
                         // 0x10000 before halving.
-                        base_addr = Convert.ToInt32(a_str.Remove(4, a_str.Length - 4), 16);
+                        base_addr = Convert.ToInt32(hexLine.Remove(4, hexLine.Length - 4), 16);
                         base_addr <<= 16;
                         num_bytes = 0;
 
@@ -449,8 +446,8 @@ namespace LorreLix.Firmware
                         {
                             while (num_bytes > 0)
                             {
-                                b_arr.Add(Convert.ToByte(a_str.Remove(2, a_str.Length - 2), 16));
-                                a_str = a_str.Remove(0, 2);
+                                b_arr.Add(Convert.ToByte(hexLine.Remove(2, hexLine.Length - 2), 16));
+                                hexLine = hexLine.Remove(0, 2);
                                 num_bytes--;
                                 i++;
                             }
@@ -459,8 +456,8 @@ namespace LorreLix.Firmware
                         {
                             while (num_bytes > 0)
                             {
-                                b_arr.Add(Convert.ToByte(a_str.Remove(2, a_str.Length - 2), 16));
-                                a_str = a_str.Remove(0, 2);
+                                b_arr.Add(Convert.ToByte(hexLine.Remove(2, hexLine.Length - 2), 16));
+                                hexLine = hexLine.Remove(0, 2);
                                 num_bytes--;
                                 i++;
                             }

@@ -288,13 +288,12 @@ namespace LorreLix.Forms
             if (!Directory.Exists(m_xlsxRepositoryPath))
                 Directory.CreateDirectory(m_xlsxRepositoryPath);
 
-            IEnumerable<string> x = Directory.EnumerateFiles(m_xlsxRepositoryPath);
-            if (x != null && x.Count() > 0)
+            IEnumerable<string> files = Directory.EnumerateFiles(m_xlsxRepositoryPath);
+            if (files != null && files.Count() > 0)
             {
-                foreach (string item in x)
+                foreach (string item in files)
                 {
-                    string itemX = item ?? "";
-                    if (File.Exists(itemX))
+                    if (File.Exists(item))
                     {
                         try
                         {
@@ -559,7 +558,7 @@ namespace LorreLix.Forms
                 ShowPatchNotes(m_sw_type);
 
                 UpdateFirmwareBtn.Visible = true;
-                UpdateFirmwareBtn.Text = string.Format("Install the test version");
+                UpdateFirmwareBtn.Text = "Install the test version";
                 RestoreBinaryBtn.Visible = true;
                 RestoreBinaryBtn.Text = string.Format("Replace the test .hex file with version {0}", FirmwareMgt.SW_structs.MemVersion);
             }
@@ -627,12 +626,12 @@ namespace LorreLix.Forms
             CA.BorderColor = Color.Transparent;
 
             // Create a new series
-            mySerie = new Series("");
-            mySerie.Label = "";
-            mySerie.IsValueShownAsLabel = false;
-            mySerie.ChartType = SeriesChartType.Column;
-            mySerie.ChartArea = CA.Name;
-            TestChart.Series.Add(mySerie);
+            measureSeries = new Series("");
+            measureSeries.Label = "";
+            measureSeries.IsValueShownAsLabel = false;
+            measureSeries.ChartType = SeriesChartType.Column;
+            measureSeries.ChartArea = CA.Name;
+            TestChart.Series.Add(measureSeries);
             AddYaxisLabel();
         }
 
@@ -643,10 +642,10 @@ namespace LorreLix.Forms
         private void AddYaxisLabel()
         {
             // Add Y axis label
-            YAxisVerticalLbl = new newLabel();
+            YAxisVerticalLbl = new RotatedLabel();
             YAxisVerticalLbl.TextAlign = ContentAlignment.MiddleCenter;
             YAxisVerticalLbl.BackColor = Color.Transparent;
-            YAxisVerticalLbl.NewText = "Ultrasound level (dBµV RMS)";
+            YAxisVerticalLbl.RotatedText = "Ultrasound level (dBµV RMS)";
             YAxisVerticalLbl.RotateAngle = -90;
             YAxisVerticalLbl.Name = "YAxisLbl";
             YAxisVerticalLbl.Size = new Size(30, 250);

@@ -13,21 +13,12 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace LorreLix.Forms
 {
-    #region System Event Declaration
-
-    #endregion
-
     /// <summary>
     /// Main LorreLixForm class.
     /// </summary>
     public partial class LorreLixForm : Form
     {
-
-        #region Variable Declarations
-
-        #endregion
-
-        #region Interface Implementations
+        #region Firmware upgrade buttons
 
         private void buttonUpdate_Click(object sender, EventArgs e)
         {
@@ -90,10 +81,10 @@ namespace LorreLix.Forms
 
             if (e.Tab.TabPage == this.ultraTabPageFunctionalTest)
             {
-                mySerie.Points.Clear();
+                measureSeries.Points.Clear();
                 // Measuring starts only for a known, non-RSIE sensor family with PCB issue 3 or
                 // higher; otherwise the cleared chart stays empty.
-                if ((m_SensorFamily != sensorFamilyEnum.RSIESensor) && (m_SensorFamily != sensorFamilyEnum.Unknown) && (((EquipmentInfo)this.m_conmonSense.p_SensorInfo).p_PcbIssue >= 3))
+                if ((m_SensorFamily != sensorFamilyEnum.RSIESensor) && (m_SensorFamily != sensorFamilyEnum.Unknown) && (this.m_conmonSense.p_SensorInfo.p_PcbIssue >= 3))
                 {
                     DisplayGainForRSV();
                     FuncTest.StartMeasure();
@@ -120,7 +111,7 @@ namespace LorreLix.Forms
                 TestGainLbl.Text = String.Format("Gain : {0} dB",SafeThread.GetText(cbGain));
             }
         }
-        public void getOneData(object sender, ChannelMeasurementEventArgs e)
+        public void ChartOneMeasure(object sender, ChannelMeasurementEventArgs e)
         {
             // A measure of byte.MaxValue is treated as the sensor having been disconnected, not as
             // a reading, so it is never charted.
@@ -133,11 +124,11 @@ namespace LorreLix.Forms
             {
                 // The chart keeps a rolling window of 59 points: once it holds 59, the oldest
                 // point is dropped before the new value is added.
-                if (!(this.mySerie.Points.Count < 59))
+                if (!(this.measureSeries.Points.Count < 59))
                 {
-                    this.mySerie.Points.RemoveAt(0);
+                    this.measureSeries.Points.RemoveAt(0);
                 }
-                this.mySerie.Points.AddY((double)e.Measure);
+                this.measureSeries.Points.AddY(e.Measure);
             }
         }
 
@@ -171,15 +162,6 @@ namespace LorreLix.Forms
         }
         #endregion
 
-        #region Other Event Subscriptions
-
-
-        #endregion
-
-        #region Constructors
-
-        #endregion
-
         #region Util functions
         protected override void Dispose(bool disposing)
         {
@@ -191,8 +173,4 @@ namespace LorreLix.Forms
         }
         #endregion
     }
-
-    #region Args Classes
-    #endregion
-
 }

@@ -72,8 +72,8 @@ namespace LorreLix.Forms
         private GARRALIA.SharedClasses.Enums.Environment m_environment;
         private FirmwareManagement FirmwareMgt;
         private FunctionalTest FuncTest;
-        private Series mySerie;
-        private newLabel YAxisVerticalLbl;
+        private Series measureSeries;
+        private RotatedLabel YAxisVerticalLbl;
 
         #endregion  /// ---- private members ---
 
@@ -406,7 +406,7 @@ namespace LorreLix.Forms
                     foreach (var port in portsToCheck)
                     {
 
-                        if (m_conmonSense.DetectConMonSense((string)port))
+                        if (m_conmonSense.DetectConMonSense(port))
                         {
                             if (m_conmonSense.IsFirmwarePresentInSensor(m_conmonSense.PortName) == false)
                             {
@@ -422,7 +422,7 @@ namespace LorreLix.Forms
                                 cbPorts.SetSelectedItem(currentPort);
                                 m_sensorIsConnected = true;
 
-                                m_conmonSense.PortName = (string)port;
+                                m_conmonSense.PortName = port;
                                 WriteOnLog("A CONMONSense was found on port " + port, TextBoxLogger.GetLogColor(LogLevel.OkAndBackToLine), true);
                                 // The first port with a readable firmware wins, and the remaining
                                 // ports are not probed.
