@@ -51,12 +51,12 @@ namespace GARRALIA.SharedClasses
             // batch_no, comment, po_no and lifetime_warranty_status are all required; only
             // garralia_po_id, demo, firmware_version_no and last_calibration are optional.
             this.m_ThirdPartyEquipmentNr = node.Attributes.GetNamedItem("equipment_no").Value;
-            this.p_ExtranetEquipmentId = Convert.ToInt32(node.Attributes.GetNamedItem("id").Value); ;
+            this.p_ExtranetEquipmentId = Convert.ToInt32(node.Attributes.GetNamedItem("id").Value);
             this.p_ExtranetAssignedCompanyId = Convert.ToInt32(node.Attributes.GetNamedItem("assigned_company_id").Value);
             this.p_PcbSerialId = node.Attributes.GetNamedItem("serial_id").Value;
             // Enum.Parse is case-sensitive here and accepts either a member name or a number, so
             // code "3" parses even if no member has value 3.
-            this.p_ThirdPartyDeviceType = (Enums.DeviceType)Enum.Parse(typeof(Enums.DeviceType), deviceTypeNode.Attributes.GetNamedItem("code").Value.ToString());
+            this.p_ThirdPartyDeviceType = (Enums.DeviceType)Enum.Parse(typeof(Enums.DeviceType), deviceTypeNode.Attributes.GetNamedItem("code").Value);
             this.p_PcbIssue = Convert.ToInt32(node.Attributes.GetNamedItem("issue").Value);
             this.p_BatchYear = Convert.ToInt32(node.Attributes.GetNamedItem("batch_year").Value);
             this.p_BatchMonth = Convert.ToInt32(node.Attributes.GetNamedItem("batch_month").Value);

@@ -170,7 +170,7 @@ namespace SoftwareUpdate
         {
             this.m_BytesTransferred = this.m_BytesTransferred + e.BytesTransferred;
 
-            int progress = (int)(((double)this.m_BytesTransferred / this.m_filesize) * 100);
+            int progress = (int)((this.m_BytesTransferred / this.m_filesize) * 100);
             if (progress > 100) progress = 100;
 
             SingletonLogger.Logger.Log.Instance.LogMsg(progress.ToString() + "% of " + this.m_remoteFile + " downloaded.", SingletonLogger.Logger.Log.Level.DEBUG);

@@ -534,7 +534,7 @@ namespace LorreLix.Forms
                 // MixerValLbl, whose content is kept.
                 if (item is TextBox)
                     if (item.Name != MixerValLbl.Name)
-                        SafeThread.SetText(item as TextBox, string.Empty);
+                        SafeThread.SetText(item, string.Empty);
             }
 
             EnableButtonAndCursor(true);

@@ -59,16 +59,16 @@ namespace SoftwareUpdate.Helpers
         /// <returns></returns>
         public static Int32 GetAppVersion(Version AssemblyVersion)
         {
-            StringBuilder appMinMaxVersion = new StringBuilder();
+            StringBuilder packedVersion = new StringBuilder();
 
             Version v = AssemblyVersion;
 
-            appMinMaxVersion.Append(v.Major.ToString());
-            appMinMaxVersion.Append(v.Minor.ToString().PadLeft(2, '0'));
-            appMinMaxVersion.Append(v.Build.ToString().PadLeft(4, '0'));
-            appMinMaxVersion.Append(v.Revision.ToString().PadLeft(2, '0'));
+            packedVersion.Append(v.Major.ToString());
+            packedVersion.Append(v.Minor.ToString().PadLeft(2, '0'));
+            packedVersion.Append(v.Build.ToString().PadLeft(4, '0'));
+            packedVersion.Append(v.Revision.ToString().PadLeft(2, '0'));
 
-            return Convert.ToInt32(appMinMaxVersion.ToString());
+            return Convert.ToInt32(packedVersion.ToString());
         }
 
         /// <summary>
@@ -78,16 +78,16 @@ namespace SoftwareUpdate.Helpers
         /// <returns></returns>
         public static Int32 VersionToInt(Version Version)
         {
-            StringBuilder appMinMaxVersion = new StringBuilder();
+            StringBuilder packedVersion = new StringBuilder();
 
             Version v = Version;
 
-            appMinMaxVersion.Append(v.Major.ToString());
-            appMinMaxVersion.Append(v.Minor.ToString().PadLeft(2, '0'));
-            appMinMaxVersion.Append(v.Build.ToString().PadLeft(4, '0'));
-            appMinMaxVersion.Append(v.Revision.ToString().PadLeft(2, '0'));
+            packedVersion.Append(v.Major.ToString());
+            packedVersion.Append(v.Minor.ToString().PadLeft(2, '0'));
+            packedVersion.Append(v.Build.ToString().PadLeft(4, '0'));
+            packedVersion.Append(v.Revision.ToString().PadLeft(2, '0'));
 
-            return Convert.ToInt32(appMinMaxVersion.ToString());
+            return Convert.ToInt32(packedVersion.ToString());
         }
 
         public static String VersionToString(Int32 Version)
